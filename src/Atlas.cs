@@ -57,7 +57,7 @@ public class Atlas : MonoBehaviour
         string[] txt1;
         string imagename = null, imagename1 = null;
         
-        if (EnumManger.intance.sectionType == SectionType.Snow)
+        if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
             txt = text.ToString();
             // Numbers below 10 get a leading zero on the spot folder name, e.g. "Snow/07", while

@@ -89,7 +89,7 @@ public class BeInCommonUse : MonoBehaviour
         if (CustomsPassInfo.intance.CustomsPass == 10)
         {
 
-            if (EnumManger.intance.sectionType == SectionType.Snow)
+            if (EnumManger.intance.sectionType == SectionType.SnowMap)
             {
                 if (StorageInfo.Instance.SynopsisWaiFinc(0) < 2)
                 {

@@ -151,7 +151,7 @@ public class DrainTime : MonoBehaviour
             timez = 20;
             time1 = 20;
         }
-        if (EnumManger.intance.patternType == PatternType.seve)
+        if (EnumManger.intance.patternType == PatternType.pattern)
         {
             timez = 60;
             time1 = 60;

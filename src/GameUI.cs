@@ -31,7 +31,7 @@ public class GameUI : MonoBehaviour
         StorageInfo.Instance.PropFinc(0, "time");
         Snownumtext.text = StorageInfo.Instance.PropSliderFinc(0) + "";
         // Each chapter swaps in its own booster icon and label sprite from Resources.
-        if (EnumManger.intance.sectionType==SectionType.snowfield)
+        if (EnumManger.intance.sectionType==SectionType.SnowMap)
         {
             SectionText.text = "第1章";
             Sprite image = Resources.Load("SnowProp", typeof(Sprite)) as Sprite;

@@ -80,7 +80,7 @@ public class SnowfieldMapUI : MonoBehaviour
         // theme starts ten entries further on (Ice 0, Ocean 10, Jungle 20, Desert 30, City 40).
         if (index <= 0)
         {
-            if (EnumManger.intance.sectionType == SectionType.Ice)
+            if (EnumManger.intance.sectionType == SectionType.SnowMap)
             {
                 float posX = 0;
                 float posY = 0;
@@ -212,7 +212,7 @@ public class SnowfieldMapUI : MonoBehaviour
         Sprite icon2 = Resources.Load(zhuti + "10", typeof(Sprite)) as Sprite;
         // Every locked overlay except the last level's uses this one shared sprite.
         Sprite icon3 = Resources.Load("s", typeof(Sprite)) as Sprite;
-        if (EnumManger.intance.sectionType == SectionType.Ice)
+        if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
             for (int i = 0; i < SnowCustomsPass.Length; i++)
             {

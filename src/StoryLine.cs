@@ -78,7 +78,7 @@ public class StoryLine : MonoBehaviour
         }
 
         int n=0;
-        if (EnumManger.intance.sectionType == SectionType.Snow)
+        if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
             n = guan;
         }
@@ -373,7 +373,7 @@ public class StoryLine : MonoBehaviour
         string txt = text1.ToString();
         string[] txt1 = txt.Split('\n');
         int n = 0;
-        if (EnumManger.intance.sectionType == SectionType.Snow)
+        if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
             n = guan;
         }

@@ -1,0 +1,71 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[CollectionDefinition("game", DisableParallelization = true)]
+public class GameCollection { }
+
+/// <summary>
+/// Each test starts the game from fresh saved state on the screens that the start builds, plays it
+/// with taps, drags and waits, and fails on any exception logged during its run.
+/// </summary>
+[Collection("game")]
+public abstract class GameTest : IDisposable
+{
+    static readonly string Prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
+
+    protected GameTest()
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        Environment.SetEnvironmentVariable("GAME_PREFS", Prefs);
+        EngineHost.Reset();
+        EngineHost.Quiet = true;
+        PlayerPrefs.DeleteAll();
+        // The game's plain singletons live as long as the process, as in Unity; each test starts anew.
+        foreach (Type type in typeof(GameScene).Assembly.GetTypes())
+        {
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (f.FieldType == type && !f.IsInitOnly && !f.IsLiteral)
+                {
+                    f.SetValue(null, null);
+                }
+            }
+        }
+        GameScene.Build();
+        Wait(0.1f);
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    protected static UIManger UI => UIManger.instance;
+
+    protected static void Click(string name)
+    {
+        Assert.Equal("", Commands.Click(name));
+    }
+
+    protected static void Tap(float x, float y) => Commands.Run("tap " + x + " " + y);
+
+    protected static void Drag(float x1, float y1, float x2, float y2) => Commands.Run("drag " + x1 + " " + y1 + " " + x2 + " " + y2);
+
+    protected static void Wait(float seconds) => Commands.Wait(seconds);
+
+    protected static bool Shown(string name) => Commands.Find(name) != null;
+
+    protected static string TextOf(string name) => Commands.Find(name).GetComponent<Text>().text;
+
+    /// <summary>Taps the centre of a picture-local point of the left or right picture.</summary>
+    protected static void TapPicture(bool right, Vector3 local)
+    {
+        Vector3 p = (right ? UI.RightImage : UI.LeftImage).transform.position + local;
+        Tap(p.x, p.y);
+    }
+}
