@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
@@ -62,10 +63,45 @@ public abstract class GameTest : IDisposable
 
     protected static string TextOf(string name) => Commands.Find(name).GetComponent<Text>().text;
 
-    /// <summary>Taps the centre of a picture-local point of the left or right picture.</summary>
+    /// <summary>Taps a point given in the left or right picture's own space.</summary>
     protected static void TapPicture(bool right, Vector3 local)
     {
         Vector3 p = (right ? UI.RightImage : UI.LeftImage).transform.position + local;
         Tap(p.x, p.y);
+    }
+
+    /// <summary>The differences of the round: spots shown on one picture only, as click paths.</summary>
+    protected static List<string> Differences()
+    {
+        Screening s = UI.Screening.GetComponent<Screening>();
+        List<string> list = new List<string>();
+        for (int i = 0; i < 10; i++)
+        {
+            if (s.Leftarr[i].activeSelf != s.Rightarr[i].activeSelf)
+            {
+                list.Add((s.Leftarr[i].activeSelf ? "LeftImage/" : "RightImage/") + s.Leftarr[i].name);
+            }
+        }
+        return list;
+    }
+
+    /// <summary>From the start screen to the chapter screen: start a round, pause, back to the map, return.</summary>
+    protected static void ToChapters()
+    {
+        Click("pattrn");
+        Click("PauseBtn");
+        Click("Home");
+        Click("returnBtn");
+    }
+
+    /// <summary>On a region's map: opens level n's story, reads it to the end and starts the level.</summary>
+    protected static void StartLevel(int n)
+    {
+        Click("CustomsPass" + n);
+        for (int i = 0; i < 10 && !Shown("ColoeForwardInfo"); i++)
+        {
+            Click("NextBtn");
+        }
+        Click("ColoeForwardInfo/StartBtn");
     }
 }
