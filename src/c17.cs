@@ -129,6 +129,8 @@ public class c17 : MonoBehaviour
         }
         else if (lastType == SliderType.LllustratedHandbookSiderOne)
         {
+            //Collectible.SectionImageFinc 不开按钮，这里打开正中的主题按钮，否则图鉴进不去
+            go.GetComponent<Button>().enabled = true;
             CollectibleUI().SectionImageFinc(go);
         }
         else
