@@ -128,10 +128,11 @@ public class player : MonoBehaviour
     public void ReSetPlayerPosition(GameObject[] SnowCustomsPass)
     { 
         Debug.Log("关卡长度：" + SnowCustomsPass.Length); 
-        // Stored progress is one-based, so subtracting 1 gives the array index; a stored 0 yields
-        // -1 and would index out of range.
+        // Stored progress is one-based, so subtracting 1 gives the array index; with no progress the
+        // token stays at the region's start that Starxian set.
         int customspassIndex = PlayerPrefs.GetInt(EnumManger.intance.sectionType.ToString() + "CustomsPass", 0)-1;
         Debug.Log("关卡：" + customspassIndex);
+        if (customspassIndex < 0) { return; }
         // Places the player 381 units left of the marker, at z -20.
         float posX = SnowCustomsPass[customspassIndex].GetComponent<RectTransform>().anchoredPosition3D.x-381f;
         float posY = SnowCustomsPass[customspassIndex].GetComponent<RectTransform>().anchoredPosition3D.y;
