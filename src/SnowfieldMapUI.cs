@@ -157,27 +157,17 @@ public class SnowfieldMapUI : MonoBehaviour
                 SnowCustomsPass[i - 1].GetComponent<CustomsPass>().Star[j].gameObject.SetActive(true);
             }
         }
-        // Buttons from index onward stay locked, but button 0 is never locked, so the first level
-        // is always open.
+        // Button index, the next level to play, is open and the buttons after it locked; none of
+        // them shows stars yet.
         for (int i = index; i < 10; i++)
         {
-            if (i != 0)
-            {
-                SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.SetActive(true);
-            }
+            SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.SetActive(i != index);
             for (int j = 0; j < 3; j++)
             {
-                if (i == 0)
-                {
-                    break;
-                }
-                // Clears stars for button i-1; with index 3 this covers buttons 2 to 8, and button
-                // 2 is the one the loop above just filled.
-                SnowCustomsPass[i - 1].GetComponent<CustomsPass>().Star[j].gameObject.SetActive(false);
+                SnowCustomsPass[i].GetComponent<CustomsPass>().Star[j].gameObject.SetActive(false);
             }
         }
-        // Button 9 is not reached by the loop above, so its stars are cleared here unless all ten
-        // levels are cleared.
+        // Button 9's stars are cleared unless all ten levels are cleared.
         if (index < 10)
         {
             for (int j = 0; j < 3; j++)
