@@ -83,7 +83,7 @@ public class VictoryUI : MonoBehaviour {
             ScreeningInfo.intance.Screeninginfo();
             ScreeningInfo.intance.Screeninglistnul();
             ScreeningInfo.intance.guanInfo();
-            // The Boss path leaves this screen active, while NextLevel hides it.
+            this.gameObject.SetActive(false);
             UnlokNextLevel();
         }
         else
