@@ -154,7 +154,9 @@ public class Collectible : MonoBehaviour
         {
             zhutiNameOne.text = "城市";
         }
-        // Shows the count left by the last tujianFinc, not a fresh count for this theme.
+        // Counts this theme's stored pictures afresh.
+        xianindex = 0;
+        tujianyin(tujian.name, ref xianindex);
         ProgressOne.text = xianindex + "/" + 10;
         ProgressOneImg.fillAmount = xianindex / 10.0f;
     }
