@@ -134,10 +134,13 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void ContinueAfterTheBossLevelLeavesTheMapUncovered()
+    public void ContinueAfterTheBossLevelLeavesTheMapUncoveredAndLeadsToTheNextRegion()
     {
-        PlayerPrefs.SetInt("SnowMapCustomsPass", 10);
-        ToMap();
+        PlayerPrefs.SetInt("OceanCustomsPass", 9);
+        PlayerPrefs.SetInt("OceanSynopsisWai", 1);
+        ToChapters();
+        Drag(1200, 540, 700, 540);
+        Click("Island/Ocean");
         Drag(1500, 100, 300, 100);
         Drag(1500, 100, 300, 100);
         PlayLevel(10, 5, true);
@@ -145,8 +148,15 @@ public class RewardTests : GameTest
 
         Click("VictoryUI/Continue");
         Assert.False(Shown("VictoryUI"));
-        Assert.True(Shown("SnowfieldMapUI"));
         Assert.False(Shown("GameUI"));
+        if (Shown("Drop"))
+        {
+            Click("Mapimage");
+            Wait(3);
+        }
+        Assert.True(Shown("SnowfieldMapUI"));
+        Assert.Equal(SectionType.JungleMap, EnumManger.intance.sectionType);
+        Assert.True(Shown("Synopsiswai"));
     }
 
     [Fact]
