@@ -121,6 +121,7 @@ public class GameUI : MonoBehaviour
         ScreeningInfo.intance.guanInfo();
         UIManger.instance.GameUIyin();
         UIManger.instance.SnowfieldMapUIXian();
+        UIManger.instance.player.SetActive(true);
         if (ScreeningInfo.intance.MainInterface)
         {
             UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>().Drop.SetActive(true);
