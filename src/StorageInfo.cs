@@ -30,10 +30,6 @@ public class StorageInfo
 
     private BeInCommonUse CommonUse()
     {
-        if (UIManger.instance == null || UIManger.instance.BeInCommonUse == null)
-        {
-            return null;
-        }
         return UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>();
     }
 
@@ -41,11 +37,7 @@ public class StorageInfo
     public int CoinFinc(int n)
     {
         int coin = AddInt("Coin", n);
-        BeInCommonUse b = CommonUse();
-        if (b != null)
-        {
-            b.Coin.text = coin + "";
-        }
+        CommonUse().Coin.text = coin + "";
         return coin;
     }
 
@@ -53,12 +45,8 @@ public class StorageInfo
     public int TiLiFinc(int n)
     {
         int tili = AddInt("TiLi", n, 50);
-        BeInCommonUse b = CommonUse();
-        if (b != null)
-        {
-            b.TiLi.text = tili + "/50";
-            b.UpdateTiLiSlider(tili);
-        }
+        CommonUse().TiLi.text = tili + "/50";
+        CommonUse().UpdateTiLiSlider(tili);
         return tili;
     }
 
@@ -66,20 +54,10 @@ public class StorageInfo
     public int PropFinc(int n, string kind)
     {
         int num = AddInt(kind, n);
-        if (UIManger.instance == null)
-        {
-            return num;
-        }
-        if (UIManger.instance.GameUI != null)
-        {
-            GameUI g = UIManger.instance.GameUI.GetComponent<GameUI>();
-            (kind == "max" ? g.maxtext : g.timetext).text = num + "";
-        }
-        if (UIManger.instance.ColoeForwardInfo != null)
-        {
-            ColoeForwardInfo c = UIManger.instance.ColoeForwardInfo.GetComponent<ColoeForwardInfo>();
-            (kind == "max" ? c.maxtext : c.timetext).text = num + "";
-        }
+        GameUI g = UIManger.instance.GameUI.GetComponent<GameUI>();
+        (kind == "max" ? g.maxtext : g.timetext).text = num + "";
+        ColoeForwardInfo c = UIManger.instance.ColoeForwardInfo.GetComponent<ColoeForwardInfo>();
+        (kind == "max" ? c.maxtext : c.timetext).text = num + "";
         return num;
     }
 
@@ -87,10 +65,7 @@ public class StorageInfo
     public int PropSliderFinc(int n)
     {
         int num = AddInt("PropSlider", n);
-        if (UIManger.instance != null && UIManger.instance.GameUI != null)
-        {
-            UIManger.instance.GameUI.GetComponent<GameUI>().SnowSlid.fillAmount = num / 50f;
-        }
+        UIManger.instance.GameUI.GetComponent<GameUI>().SnowSlid.fillAmount = num / 50f;
         return num;
     }
 
