@@ -94,14 +94,31 @@ public abstract class GameTest : IDisposable
         Click("returnBtn");
     }
 
-    /// <summary>On a region's map: opens level n's story, reads it to the end and starts the level.</summary>
-    protected static void StartLevel(int n)
+    /// <summary>From the start screen to Snow's map, past its intro on a first visit.</summary>
+    protected static void ToSnowMap()
+    {
+        ToChapters();
+        Click("Island/Island");
+        if (Shown("GWCPSynopsis"))
+        {
+            Click("GWCPSynopsis/CloseBtn");
+        }
+    }
+
+    /// <summary>On a region's map: opens level n's story and reads it to the level-start dialog.</summary>
+    protected static void OpenStartDialog(int n)
     {
         Click("CustomsPass" + n);
         for (int i = 0; i < 10 && !Shown("ColoeForwardInfo"); i++)
         {
             Click("NextBtn");
         }
+    }
+
+    /// <summary>On a region's map: reads level n's story and starts the level.</summary>
+    protected static void StartLevel(int n)
+    {
+        OpenStartDialog(n);
         Click("ColoeForwardInfo/StartBtn");
     }
 }

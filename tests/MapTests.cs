@@ -45,15 +45,6 @@ public class MapTests : GameTest
 
     static string Line() => TextOf(Shown("Box1") ? "Box1/StoryLinetext" : "Box2/StoryLinetext1");
 
-    static void OpenStartDialog(int level)
-    {
-        Click("CustomsPass" + level);
-        for (int i = 0; i < 10 && !Shown("ColoeForwardInfo"); i++)
-        {
-            Click("NextBtn");
-        }
-    }
-
     [Fact]
     public void ChapterCardsSwipeAndTheFrontOneOpensItsRegion()
     {

@@ -4,16 +4,6 @@ using Xunit;
 
 public class RewardTests : GameTest
 {
-    static void ToMap()
-    {
-        ToChapters();
-        Click("Island/Island");
-        if (Shown("GWCPSynopsis"))
-        {
-            Click("GWCPSynopsis/CloseBtn");
-        }
-    }
-
     /// <summary>Finds the stage's differences. With catchSnow the snow items are tapped as they appear; without, it first waits until they have drifted away.</summary>
     static void ClearStage(bool catchSnow)
     {
@@ -54,7 +44,7 @@ public class RewardTests : GameTest
     [Fact]
     public void FirstClearGivesStarsCoinsAndABoosterAndContinueWalksOnToTheNextLevel()
     {
-        ToMap();
+        ToSnowMap();
         StartLevel(1);
         // Seven misses break level 1's limit of six; the snow items are left alone.
         for (int i = 0; i < 7; i++)
@@ -96,7 +86,7 @@ public class RewardTests : GameTest
     {
         PlayerPrefs.SetInt("SnowMapCustomsPass", 2);
         PlayerPrefs.SetInt("SnowMapCustomsPass1", 2);
-        ToMap();
+        ToSnowMap();
         PlayLevel(1, 3, true);
 
         Assert.True(Shown("VictoryUI/Star3"));
@@ -114,7 +104,7 @@ public class RewardTests : GameTest
     [Fact]
     public void ThreeStarFirstClearDropsTheLevelsPictureThatFliesIntoTheBook()
     {
-        ToMap();
+        ToSnowMap();
         PlayLevel(1, 3, true);
         Assert.True(Shown("VictoryUI/Star3"));
         Assert.Equal(3, PlayerPrefs.GetInt("SnowMapCustomsPass1"));

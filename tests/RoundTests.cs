@@ -24,9 +24,7 @@ public class RoundTests : GameTest
 
     static void PlaySnow(int level)
     {
-        ToChapters();
-        Click("Island/Island");
-        Click("GWCPSynopsis/CloseBtn");
+        ToSnowMap();
         StartLevel(level);
     }
 
