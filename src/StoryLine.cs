@@ -196,7 +196,7 @@ public class StoryLine : MonoBehaviour
                 this.npc.gameObject.SetActive(true);
                 this.npc.SetNativeSize();
                 // On the first step the line from field 7 is shown in the second box; later steps
-                // show lines from field 9 at the same index.
+                // show the lines from field 9 in turn.
                 if (index1 == 0)
                 {
                     StoryLinetext1.text = strings[index];
@@ -217,6 +217,7 @@ public class StoryLine : MonoBehaviour
                     words = StoryLinetext.text;
                     Jqtext = StoryLinetext;
                     isprint = true;
+                    index++;
                 }
 
                 duihua = 1;
@@ -451,13 +452,14 @@ public class StoryLine : MonoBehaviour
             {
                 Jqtext.transform.parent.parent.gameObject.transform.localScale = Vector3.MoveTowards(Jqtext.transform.parent.parent.gameObject.transform.localScale, v, speed * Time.deltaTime);
                 // The shown length grows with time; once it passes the text length Substring
-                // throws and the catch ends the typing.
+                // throws and the catch shows the whole line and ends the typing.
                 Jqtext.text = words.Substring(0, (int)(perCharSpeed * timer));
                 timer += Time.deltaTime;
             }
         }
         catch (Exception)
         {
+            Jqtext.text = words;
             printEnd();
         }
     }

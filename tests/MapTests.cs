@@ -180,8 +180,9 @@ public class MapTests : GameTest
     public void LevelStoryShowsEachLineThenTheStartDialog()
     {
         PlayerPrefs.SetInt("SnowMapSynopsisWai", 1);
+        PlayerPrefs.SetInt("SnowMapCustomsPass", 1);
         Enter("Island", 0);
-        Click("CustomsPass2");
+        Click("CustomsPass3");
         Assert.False(Shown("CPSynopsis"));
         Click("CustomsPass1");
         string[] row = Rows("Story")[0].Split('|');
@@ -197,6 +198,18 @@ public class MapTests : GameTest
         }
         Assert.False(Shown("CPSynopsis"));
         Assert.Equal("第1关", TextOf("CustomsPasstext"));
+
+        // Another speaker opens with field 7's first line; the replies of field 9 follow in turn.
+        Click("ColoeForwardInfo/CloseBtn");
+        Click("CustomsPass2");
+        row = Rows("Story")[1].Split('|');
+        foreach (string line in new[] { row[7].Split(';')[0], row[9].Split(';')[0], row[9].Split(';')[1] })
+        {
+            Wait(2);
+            Assert.Equal(line, Line());
+            Click("NextBtn");
+        }
+        Assert.Equal("第2关", TextOf("CustomsPasstext"));
     }
 
     [Fact]
