@@ -419,7 +419,7 @@ public class Collectible : MonoBehaviour
         // the first view.
         tr.localPosition = new Vector3(0, -28, tr.localPosition.z);
         tr.localScale= new Vector3(1, 1, 1);
-        tr.parent = Collectible_One.transform;
+        tr.SetParent(Collectible_One.transform, false);
     }
     public void CloseFinc()
     {

@@ -29,7 +29,7 @@ public class CollectiblePosItme : MonoBehaviour
         // back.
         tr.localPosition = new Vector3(-300, 12, tr.localPosition.z);
         tr.localScale = new Vector3(0.85f, 0.88f, 1);
-        tr.parent = CollectibleUI.GetComponent<Collectible>().pos.transform;
+        tr.SetParent(CollectibleUI.GetComponent<Collectible>().pos.transform, false);
         s.Collectiblefinc(image);
 
     }
