@@ -72,16 +72,17 @@ public class ScreeningInfo
     public void show()
     {
         int nul = 0;
-        // Takes one right-side object from the lower half and one from index 5 up. When both
-        // indices are the same, only one object is removed and the second Remove takes the next
-        // item. Rightarr needs more than 5 items.
+        // Takes one right-side object from the lower half and one from index 5 up, removing the
+        // objects hidden, not what the indices hold after the first removal. When both indices are
+        // the same, only one object is hidden and removed. Rightarr needs more than 5 items.
         int num = UnityEngine.Random.Range(0, Rightarr.Count / 2);
 
         int num1 = UnityEngine.Random.Range(5, Rightarr.Count);
+        GameObject right1 = Rightarr[num1], right = Rightarr[num];
         Rightarr[num1].SetActive(false);
         Rightarr[num].SetActive(false);
-        Rightarr.Remove(Rightarr[num1]);
-        Rightarr.Remove(Rightarr[num]);
+        Rightarr.Remove(right1);
+        Rightarr.Remove(right);
         li.Add(num);
         li.Add(num1);
         // Tries up to 100 random draws to hide 3 left objects. li already holds the right-side
