@@ -27,6 +27,8 @@ public class VideoPanel : MonoBehaviour
         EventManager.GetInstance.AddEventListener("home_mfzs_ready_success", ReadySucessCallBack2);
         EventManager.GetInstance.AddEventListener("add_energy_mfzs_ready_fail", ReadyFailCallBack1);
         EventManager.GetInstance.AddEventListener("home_mfzs_ready_fail", ReadyFailCallBack2);
+        // Started on each enable: Unity stops the coroutine when the object is disabled.
+        StartCoroutine("CheckAdReady");
     }
 
     private void OnDisable()
@@ -40,13 +42,6 @@ public class VideoPanel : MonoBehaviour
         EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_success", ReadySucessCallBack2);
         EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_ready_fail", ReadyFailCallBack1);
         EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_fail", ReadyFailCallBack2);
-    }
-
-    private void Start()
-    {
-        // Started in Start, not OnEnable, so the polling begins once; Unity stops the coroutine
-        // when the object is disabled and it does not restart on re-enable.
-        StartCoroutine("CheckAdReady");
     }
 
     /// <summary>
