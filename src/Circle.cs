@@ -20,6 +20,7 @@ public class Circle : MonoBehaviour
     private void OnEnable()
     {
         image = GetComponent<Image>();
+        image.fillAmount = 0;
         ish = true;
         // Props stay disabled until the fill completes.
         UIManger.instance.GameUI.GetComponent<GameUI>().Isprop = false;

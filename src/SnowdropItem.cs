@@ -67,7 +67,7 @@ public class SnowdropItem : MonoBehaviour
         int num = StorageInfo.Instance.PropSliderFinc(1);
         if (num >= 50)
         {
-            StorageInfo.Instance.PropSliderFinc(-50);
+            num = StorageInfo.Instance.PropSliderFinc(-50);
             UIManger.instance.GameUI.GetComponent<GameUI>().SnowProppos();
             UIManger.instance.atlas.GetComponent<AudioPlay>().isplayFinc(2);
         }
