@@ -111,10 +111,10 @@ public class Collectible : MonoBehaviour
         }
         EnumManger.intance.sliderType = SliderType.LllustratedHandbookSiderOne;
         tujianQuFinc();
-        // The c17 component on CollectiblePos is initialised only on the first enable.
+        // The Carousel component on CollectiblePos is initialised only on the first enable.
         if (!ish1)
         {
-            CollectiblePos.GetComponent<c17>().Init();
+            CollectiblePos.GetComponent<Carousel>().Init();
             ish1 = true;
         }
       

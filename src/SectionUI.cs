@@ -12,7 +12,7 @@ public class SectionUI : MonoBehaviour
     {
         // Loaded once in Start; show relies on Section being filled by this point.
         Section = Resources.LoadAll("SectionIsland/", typeof(Sprite));
-        Island.GetComponent<c17>().Init();
+        Island.GetComponent<Carousel>().Init();
     }
 
     void OnEnable()

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 转盘：子物体排成一圈，正中最大；左右滑动转一格，并通知当前正中的一项
 /// </summary>
-public class c17 : MonoBehaviour
+public class Carousel : MonoBehaviour
 {
     public float radius = 420;
     public float minScale = 0.6f;
