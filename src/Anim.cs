@@ -28,6 +28,6 @@ public class Anim : MonoBehaviour
         yield return new WaitForSeconds(time);
         Victorybg.SetActive(false);
         ScreeningInfo.intance.slstate = false;
-        StartCoroutine(IEnumeratorManger.intance.enumerator2(delay));
+        StartCoroutine(IEnumeratorManger.intance.DelayCustomsPassCalculate(delay));
     }
 }

@@ -88,7 +88,7 @@ public class IEnumeratorManger
     /// Must be run by a MonoBehaviour's StartCoroutine. After the delay it advances the stage only
     /// if dianjiType is still set.
     /// </summary>
-    public IEnumerator enumerator2(float time)
+    public IEnumerator DelayCustomsPassCalculate(float time)
     {
         yield return new WaitForSeconds(time);
         Debug.Log("停止调用");

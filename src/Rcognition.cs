@@ -446,12 +446,12 @@ public class Rcognition : MonoBehaviour
             ScreeningInfo.intance.xin = 0;
         }
 
-        UIManger.instance.SpecialEffects.GetComponent<SpecialEffects>().FindOutpos((Vector3)pos, ScreeningInfo.intance.xin);
+        UIManger.instance.SpecialEffects.GetComponent<SpecialEffects>().FindOutpos(pos, ScreeningInfo.intance.xin);
 
         ScreeningInfo.intance.xin++;
     
         // Snow props appear 0.3 s after the hit, using the shifted pos.
-        StartCoroutine(enumerator3(0.3f, pos));
+        StartCoroutine(DelaySnowPropShow(0.3f, pos));
         if (EnumManger.intance.patternType == PatternType.reset)
         {
             DrainTime.instance.TimePattern();
@@ -462,7 +462,7 @@ public class Rcognition : MonoBehaviour
     /// <summary>
     /// Puts the first inactive snow prop at pos. When all props are active, nothing appears.
     /// </summary>
-    public IEnumerator enumerator3(float time, Vector3 pos)
+    public IEnumerator DelaySnowPropShow(float time, Vector3 pos)
     {
         yield return new WaitForSeconds(time);
         GameObject[] go = UIManger.instance.GameUI.GetComponent<GameUI>().SnowProp;
