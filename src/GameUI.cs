@@ -47,49 +47,49 @@ public class GameUI : MonoBehaviour
         if (EnumManger.intance.sectionType == SectionType.Ocean)
         {
             SectionText.text = "第2章";
-            Sprite image1 = Resources.Load("OceanProp", typeof(Sprite)) as Sprite;
-            Sprite text1 = Resources.Load("OceanProptext", typeof(Sprite)) as Sprite;
-            Snowpos.GetComponent<Image>().sprite = text1;
-            Snowtextima.sprite = text1;
+            Sprite image = Resources.Load("OceanProp", typeof(Sprite)) as Sprite;
+            Sprite text = Resources.Load("OceanProptext", typeof(Sprite)) as Sprite;
+            Snowpos.GetComponent<Image>().sprite = text;
+            Snowtextima.sprite = text;
             for (int i = 0; i < SnowProp.Length; i++)
             {
-                SnowProp[i].GetComponent<Image>().sprite = image1;
+                SnowProp[i].GetComponent<Image>().sprite = image;
             }
         }
       else  if(EnumManger.intance.sectionType == SectionType.JungleMap)
         {
             SectionText.text = "第3章";
-            Sprite image2 = Resources.Load("JungleProp", typeof(Sprite)) as Sprite;
-            Sprite text2 = Resources.Load("JungleProptext", typeof(Sprite)) as Sprite;
-            Snowpos.GetComponent<Image>().sprite = text2;
-            Snowtextima.sprite = text2;
+            Sprite image = Resources.Load("JungleProp", typeof(Sprite)) as Sprite;
+            Sprite text = Resources.Load("JungleProptext", typeof(Sprite)) as Sprite;
+            Snowpos.GetComponent<Image>().sprite = text;
+            Snowtextima.sprite = text;
             for (int i = 0; i < SnowProp.Length; i++)
             {
-                SnowProp[i].GetComponent<Image>().sprite = image2;
+                SnowProp[i].GetComponent<Image>().sprite = image;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.DesertMap)
         {
             SectionText.text = "第4章";
-            Sprite image3 = Resources.Load("DesertProp", typeof(Sprite)) as Sprite;
-            Sprite text3 = Resources.Load("DesertProptext", typeof(Sprite)) as Sprite;
-            Snowpos.GetComponent<Image>().sprite = text3;
-            Snowtextima.sprite = text3;
+            Sprite image = Resources.Load("DesertProp", typeof(Sprite)) as Sprite;
+            Sprite text = Resources.Load("DesertProptext", typeof(Sprite)) as Sprite;
+            Snowpos.GetComponent<Image>().sprite = text;
+            Snowtextima.sprite = text;
             for (int i = 0; i < SnowProp.Length; i++)
             {
-                SnowProp[i].GetComponent<Image>().sprite = image3;
+                SnowProp[i].GetComponent<Image>().sprite = image;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.CityMap)
         {
             SectionText.text = "第5章";
-            Sprite image4 = Resources.Load("CityProp", typeof(Sprite)) as Sprite;
-            Sprite text4 = Resources.Load("CityProptext", typeof(Sprite)) as Sprite;
-            Snowpos.GetComponent<Image>().sprite = text4;
-            Snowtextima.sprite = text4;
+            Sprite image = Resources.Load("CityProp", typeof(Sprite)) as Sprite;
+            Sprite text = Resources.Load("CityProptext", typeof(Sprite)) as Sprite;
+            Snowpos.GetComponent<Image>().sprite = text;
+            Snowtextima.sprite = text;
             for (int i = 0; i < SnowProp.Length; i++)
             {
-                SnowProp[i].GetComponent<Image>().sprite = image4;
+                SnowProp[i].GetComponent<Image>().sprite = image;
             }
         }
         // Frees the sprites replaced above.

@@ -44,10 +44,6 @@ public class Rcognition : MonoBehaviour
             EventSystem.current.RaycastAll(ped, results);
             if (results.Count > 0)
             {
-                for (int i = 0; i < results.Count; i++)
-                {
-               
-                }
                 // The first hit is the topmost UI element under the pointer, because
                 // EventSystem.RaycastAll sorts its results.
                 return results[0].gameObject;
@@ -92,27 +88,27 @@ public class Rcognition : MonoBehaviour
                 float mouseScreenY = Input.mousePosition.y - Screen.height / 2f;
 
                 var mselocal = new Vector2(mouseScreenX, mouseScreenY); //此坐标为主摄像机画面范围里的像素坐标
-                Vector2 tranPos1;
-                Vector2 tranPos;
-                // tranPos1 is the click in canvas-local space. Miss and hit markers are placed
+                Vector2 canvasPos;
+                Vector2 picturePos;
+                // canvasPos is the click in canvas-local space. Miss and hit markers are placed
                 // with it, not with the picture-local point.
-                RectTransformUtility.ScreenPointToLocalPointInRectangle(can.transform as RectTransform, Input.mousePosition, can.worldCamera, out tranPos1);
+                RectTransformUtility.ScreenPointToLocalPointInRectangle(can.transform as RectTransform, Input.mousePosition, can.worldCamera, out canvasPos);
 
                 // The sign of mselocal.x picks the picture. The click is changed into that
                 // picture's local space, because the difference objects' localPosition values are
                 // relative to it.
                 if (mselocal.x > 0)
                 {
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(right.transform as RectTransform, Input.mousePosition, can.worldCamera, out tranPos);
-                    red1.transform.localPosition = tranPos;
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(right.transform as RectTransform, Input.mousePosition, can.worldCamera, out picturePos);
+                    red1.transform.localPosition = picturePos;
                 }
                 else
                 {
-                    RectTransformUtility.ScreenPointToLocalPointInRectangle(left.transform as RectTransform, Input.mousePosition, can.worldCamera, out tranPos);
-                    red.transform.localPosition = tranPos;
+                    RectTransformUtility.ScreenPointToLocalPointInRectangle(left.transform as RectTransform, Input.mousePosition, can.worldCamera, out picturePos);
+                    red.transform.localPosition = picturePos;
                 }
-                t1.text = "点击位置坐标：" + tranPos; 
-                Vector2 pos = tranPos;
+                t1.text = "点击位置坐标：" + picturePos; 
+                Vector2 pos = picturePos;
 
                 // When nothing is under the pointer, no hit or miss is scored. An element tagged
                 // "Prop" also swallows the click.
@@ -123,7 +119,7 @@ public class Rcognition : MonoBehaviour
                         return;
                     }
                
-                    mouseClick(pos, results[0].gameObject.name, mselocal, tranPos1);
+                    mouseClick(pos, results[0].gameObject.name, mselocal, canvasPos);
 
                 }
 
@@ -165,45 +161,41 @@ public class Rcognition : MonoBehaviour
     /// Called for a tap on the right picture. A name found in the left picture's name list is a
     /// miss. Any other name is scored as found.
     /// </summary>
-    private void posimage(Vector2 pos, string name, Vector2 input,Vector2 tranPos1)
+    private void posimage(Vector2 pos, string name, Vector2 input,Vector2 canvasPos)
     {
 
         if (ScreeningInfo.intance.LeftarrName.Contains(name))
         {
-            Mistaketrue(pos, input, tranPos1);
+            Mistaketrue(pos, input, canvasPos);
            
         }
         else
         {
-            Correcttrue(pos, name,input,tranPos1);
+            Correcttrue(pos, name,input,canvasPos);
         }
     }
 
     /// <summary>
     /// Mirror of posimage for the left picture. A name still in the right picture's list is a miss.
     /// </summary>
-    private void posimageleft(Vector2 pos, string name, Vector2 input, Vector2 tranPos1)
+    private void posimageleft(Vector2 pos, string name, Vector2 input, Vector2 canvasPos)
     {
 
-        for (int i = 0; i < ScreeningInfo.intance.RightarrName.Count; i++)
-        {
-
-        }
         if (ScreeningInfo.intance.RightarrName.Contains(name))
         {
-            Mistaketrue(pos, input, tranPos1);
+            Mistaketrue(pos, input, canvasPos);
 
         }
         else
         {
-            Correcttrue(pos, name, input, tranPos1);
+            Correcttrue(pos, name, input, canvasPos);
         }
     }
 
     /// <summary>
     /// 错误判断
     /// </summary>
-    private void posimagebg(Vector2 pos, string name, Vector2 input, Vector2 tranPos1)
+    private void posimagebg(Vector2 pos, string name, Vector2 input, Vector2 canvasPos)
     {
 
         // nul counts the differences that do not contain the point. A miss is only reported when
@@ -227,14 +219,14 @@ public class Rcognition : MonoBehaviour
                 }
                 // There is no return after a hit. If the click falls inside more than one
                 // difference, each unfound one is scored.
-                Correcttrue(pos, ScreeningInfo.intance.Leftarr[i].name, input, tranPos1);
+                Correcttrue(pos, ScreeningInfo.intance.Leftarr[i].name, input, canvasPos);
             }
             else
             {
                 nul++;
                 if (nul == ScreeningInfo.intance.Leftarr.Count)
                 {
-                    Mistaketrue(pos, input, tranPos1);
+                    Mistaketrue(pos, input, canvasPos);
                 }
             }
 
@@ -248,7 +240,7 @@ public class Rcognition : MonoBehaviour
     /// Same hit test as posimagebg but over Rightarr. It returns after the first hit, so at most
     /// one difference is scored.
     /// </summary>
-    private void posimagebglift(Vector2 pos, string name, Vector2 input, Vector2 tranPos1)
+    private void posimagebglift(Vector2 pos, string name, Vector2 input, Vector2 canvasPos)
     {
 
         int nul = 0;
@@ -265,7 +257,7 @@ public class Rcognition : MonoBehaviour
                 {
                     return;
                 }
-                Correcttrue(pos, ScreeningInfo.intance.Rightarr[i].name, input, tranPos1);
+                Correcttrue(pos, ScreeningInfo.intance.Rightarr[i].name, input, canvasPos);
                 return;
                
             }
@@ -274,7 +266,7 @@ public class Rcognition : MonoBehaviour
                 nul++;
                 if (nul == ScreeningInfo.intance.Rightarr.Count)
                 {
-                    Mistaketrue(pos, input, tranPos1);
+                    Mistaketrue(pos, input, canvasPos);
                 }
             }
 
@@ -283,7 +275,7 @@ public class Rcognition : MonoBehaviour
     /// <summary>
     /// 鼠标点击
     /// </summary>
-    public void mouseClick(Vector2 pos, string name,Vector2 input, Vector2 tranPos1)
+    public void mouseClick(Vector2 pos, string name,Vector2 input, Vector2 canvasPos)
     {
         // Clicks on any difference already found are ignored before any side logic runs, so they
         // never count as a miss.
@@ -298,7 +290,7 @@ public class Rcognition : MonoBehaviour
         {
             if (ScreeningInfo.intance.RightarrName.Contains(name))
             {
-                posimage(pos, name, input, tranPos1);
+                posimage(pos, name, input, canvasPos);
             }
             else
             {
@@ -321,7 +313,7 @@ public class Rcognition : MonoBehaviour
                             {
                                 return;
                             }
-                            posimage(pos, ScreeningInfo.intance.Rightarr[i].name, input, tranPos1);
+                            posimage(pos, ScreeningInfo.intance.Rightarr[i].name, input, canvasPos);
                             break;
                         }
                         else
@@ -329,7 +321,7 @@ public class Rcognition : MonoBehaviour
                             nul++;
                             if (nul == ScreeningInfo.intance.Rightarr.Count)
                             {
-                                posimagebg(pos, name, input, tranPos1);
+                                posimagebg(pos, name, input, canvasPos);
                             }
                         }
                     }
@@ -340,7 +332,7 @@ public class Rcognition : MonoBehaviour
         {
             if (ScreeningInfo.intance.LeftarrName.Contains(name))
             {
-                posimageleft(pos, name, input, tranPos1);
+                posimageleft(pos, name, input, canvasPos);
             }
             else
             {
@@ -360,7 +352,7 @@ public class Rcognition : MonoBehaviour
                             {
                                 return;
                             }
-                            posimageleft(pos, ScreeningInfo.intance.Leftarr[i].name, input, tranPos1);
+                            posimageleft(pos, ScreeningInfo.intance.Leftarr[i].name, input, canvasPos);
                             break;
                         }
                         else
@@ -368,7 +360,7 @@ public class Rcognition : MonoBehaviour
                             nul++;
                             if (nul == ScreeningInfo.intance.Leftarr.Count)
                             {
-                                posimagebglift(pos, name, input, tranPos1);
+                                posimagebglift(pos, name, input, canvasPos);
                             }
                         }
                     }
@@ -382,12 +374,12 @@ public class Rcognition : MonoBehaviour
     /// </summary>
     /// <param name="pos"></param>
     /// <param name="input"></param>
-    public void Mistaketrue(Vector2 pos, Vector2 input, Vector2 tranPos1)
+    public void Mistaketrue(Vector2 pos, Vector2 input, Vector2 canvasPos)
     {
         if (input.x > 0)
         {
             // pos is shifted here but not used after this, because the marker is placed with
-            // tranPos1.
+            // canvasPos.
             pos = new Vector2(pos.x + 237.4f, pos.y - 55.3f);
         }
         if (input.x < 0)
@@ -396,7 +388,7 @@ public class Rcognition : MonoBehaviour
         }
         // Every miss adds to the mistake counter and calls into DrainTime.
         ScreeningInfo.intance.MistakenIndex++;
-        UIManger.instance.circleAnim.transform.localPosition = tranPos1;
+        UIManger.instance.circleAnim.transform.localPosition = canvasPos;
         UIManger.instance.circleAnim.SetActive(true);
         DrainTime.instance.TimeCalculate();
     }
@@ -406,7 +398,7 @@ public class Rcognition : MonoBehaviour
     /// <param name="pos"></param>
     /// <param name="name"></param>
     /// <param name="input"></param>
-    private void Correcttrue(Vector2 pos, string name, Vector2 input, Vector2 tranPos1)
+    private void Correcttrue(Vector2 pos, string name, Vector2 input, Vector2 canvasPos)
     {   
         // The name goes in ImageName (so the hint skips it) and in Cirle (so it cannot be scored
         // twice). Both lists are cleared only in Screeninglistnul.

@@ -77,7 +77,7 @@ public class SnowfieldMapUI : MonoBehaviour
             index = 10;
         }
         // With no progress, the token goes to the theme's first slot in the position table; each
-        // theme starts ten entries further on (Ice 0, Ocean 10, Jungle 20, Desert 30, City 40).
+        // theme starts ten entries further on (Snow 0, Ocean 10, Jungle 20, Desert 30, City 40).
         if (index <= 0)
         {
             if (EnumManger.intance.sectionType == SectionType.SnowMap)
@@ -191,17 +191,17 @@ public class SnowfieldMapUI : MonoBehaviour
     {
         // Sprites are loaded by theme name, so asset names must match the names DaoHangFinc
         // passes.
-        Sprite icon1 = Resources.Load("Map/" + Theme, typeof(Sprite)) as Sprite;
-        mapclem.GetComponent<Image>().sprite = icon1;
+        Sprite icon = Resources.Load("Map/" + Theme, typeof(Sprite)) as Sprite;
+        mapclem.GetComponent<Image>().sprite = icon;
         jlfinc(Theme);
 
     }
     public void posguan(string zhuti)
     {
-        Sprite icon1 = Resources.Load(zhuti + "Btn", typeof(Sprite)) as Sprite;
-        Sprite icon2 = Resources.Load(zhuti + "10", typeof(Sprite)) as Sprite;
+        Sprite btnIcon = Resources.Load(zhuti + "Btn", typeof(Sprite)) as Sprite;
+        Sprite lastBtnIcon = Resources.Load(zhuti + "10", typeof(Sprite)) as Sprite;
         // Every locked overlay except the last level's uses this one shared sprite.
-        Sprite icon3 = Resources.Load("s", typeof(Sprite)) as Sprite;
+        Sprite lockIcon = Resources.Load("s", typeof(Sprite)) as Sprite;
         if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
             for (int i = 0; i < SnowCustomsPass.Length; i++)
@@ -210,25 +210,25 @@ public class SnowfieldMapUI : MonoBehaviour
                 float posy = 0;
 
                 // Each theme reads ten consecutive layout entries starting at the same offsets
-                // used for the token start (Ice 0, Ocean i+10, ... City i+40).
+                // used for the token start (Snow 0, Ocean i+10, ... City i+40).
                 TextAssetInfo.instance.PosFinc(i, ref posx, ref posy);
                 SnowCustomsPass[i].transform.localPosition = new Vector3(posx, posy);
                 // The tenth button (index 9) takes the theme's "10" sprite at its native size for
                 // both the button and its lock overlay.
                 if (i != 9)
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon1;
-                    Image i1 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = btnIcon;
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
 
-                    i1.sprite = icon3;
+                    lockImage.sprite = lockIcon;
                 }
                 else
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon2;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = lastBtnIcon;
                     SnowCustomsPass[i].GetComponent<Image>().SetNativeSize();
-                    Image i2 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i2.sprite = icon2;
-                    i2.SetNativeSize();
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lastBtnIcon;
+                    lockImage.SetNativeSize();
                 }
 
             }
@@ -244,18 +244,18 @@ public class SnowfieldMapUI : MonoBehaviour
                 SnowCustomsPass[i].transform.localPosition = new Vector3(posx, posy);
                 if (i != 9)
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon1;
-                    Image i1 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = btnIcon;
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
 
-                    i1.sprite = icon3;
+                    lockImage.sprite = lockIcon;
                 }
                 else
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon2;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = lastBtnIcon;
                     SnowCustomsPass[i].GetComponent<Image>().SetNativeSize();
-                    Image i2 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i2.sprite = icon2;
-                    i2.SetNativeSize();
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lastBtnIcon;
+                    lockImage.SetNativeSize();
                 }
 
             }
@@ -271,17 +271,17 @@ public class SnowfieldMapUI : MonoBehaviour
                 SnowCustomsPass[i].transform.localPosition = new Vector3(posx, posy);
                 if (i != 9)
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon1;
-                    Image i1 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i1.sprite = icon3;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = btnIcon;
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lockIcon;
                 }
                 else
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon2;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = lastBtnIcon;
                     SnowCustomsPass[i].GetComponent<Image>().SetNativeSize();
-                    Image i2 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i2.sprite = icon2;
-                    i2.SetNativeSize();
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lastBtnIcon;
+                    lockImage.SetNativeSize();
                 }
 
             }
@@ -297,18 +297,18 @@ public class SnowfieldMapUI : MonoBehaviour
                 SnowCustomsPass[i].transform.localPosition = new Vector3(posx, posy);
                 if (i != 9)
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon1;
-                    Image i1 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = btnIcon;
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
 
-                    i1.sprite = icon3;
+                    lockImage.sprite = lockIcon;
                 }
                 else
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon2;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = lastBtnIcon;
                     SnowCustomsPass[i].GetComponent<Image>().SetNativeSize();
-                    Image i2 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i2.sprite = icon2;
-                    i2.SetNativeSize();
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lastBtnIcon;
+                    lockImage.SetNativeSize();
                 }
 
             }
@@ -324,18 +324,18 @@ public class SnowfieldMapUI : MonoBehaviour
                 SnowCustomsPass[i].transform.localPosition = new Vector3(posx, posy);
                 if (i != 9)
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon1;
-                    Image i1 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = btnIcon;
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
 
-                    i1.sprite = icon3;
+                    lockImage.sprite = lockIcon;
                 }
                 else
                 {
-                    SnowCustomsPass[i].GetComponent<Image>().sprite = icon2;
+                    SnowCustomsPass[i].GetComponent<Image>().sprite = lastBtnIcon;
                     SnowCustomsPass[i].GetComponent<Image>().SetNativeSize();
-                    Image i2 = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
-                    i2.sprite = icon2;
-                    i2.SetNativeSize();
+                    Image lockImage = SnowCustomsPass[i].transform.Find("CustomsPassyin").gameObject.GetComponent<Image>();
+                    lockImage.sprite = lastBtnIcon;
+                    lockImage.SetNativeSize();
                 }
 
             }
@@ -429,15 +429,15 @@ public class SnowfieldMapUI : MonoBehaviour
 
     public void jlfinc(string name)
     {
-        Sprite icon1d1 = Resources.Load("LLima/" + name + "d1", typeof(Sprite)) as Sprite;
-        Sprite icon1d2 = Resources.Load("LLima/" + name + "d2", typeof(Sprite)) as Sprite;
-        Sprite icon6l1 = Resources.Load("LLima/" + name + "l1", typeof(Sprite)) as Sprite;
-        Sprite icon6l2 = Resources.Load("LLima/" + name + "l2", typeof(Sprite)) as Sprite;
+        Sprite icond1 = Resources.Load("LLima/" + name + "d1", typeof(Sprite)) as Sprite;
+        Sprite icond2 = Resources.Load("LLima/" + name + "d2", typeof(Sprite)) as Sprite;
+        Sprite iconl1 = Resources.Load("LLima/" + name + "l1", typeof(Sprite)) as Sprite;
+        Sprite iconl2 = Resources.Load("LLima/" + name + "l2", typeof(Sprite)) as Sprite;
 
-        jlimad1.sprite = icon1d1;
-        jlimad2.sprite = icon1d2;
-        jlimal1.sprite = icon6l1;
-        jlimal2.sprite = icon6l2;
+        jlimad1.sprite = icond1;
+        jlimad2.sprite = icond2;
+        jlimal1.sprite = iconl1;
+        jlimal2.sprite = iconl2;
         jlimad1.SetNativeSize();
         jlimad2.SetNativeSize();
         jlimal1.SetNativeSize();
