@@ -18,30 +18,30 @@ public class VideoPanel : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        EventManager.GetInstance.AddEventListener("add_energy_mfzs_video_success", VideoSucessCallBack1);
-        EventManager.GetInstance.AddEventListener("home_mfzs_video_success", VideoSucessCallBack2);
-        EventManager.GetInstance.AddEventListener("add_energy_mfzs_video_fail", VideoFailCallBack1);
-        EventManager.GetInstance.AddEventListener("home_mfzs_video_fail", VideoFailCallBack2);
+        EventManager.GetInstance.AddEventListener("add_energy_mfzs_video_success", TiLiVideoSuccessCallBack);
+        EventManager.GetInstance.AddEventListener("home_mfzs_video_success", CoinVideoSuccessCallBack);
+        EventManager.GetInstance.AddEventListener("add_energy_mfzs_video_fail", TiLiVideoFailCallBack);
+        EventManager.GetInstance.AddEventListener("home_mfzs_video_fail", CoinVideoFailCallBack);
 
-        EventManager.GetInstance.AddEventListener("add_energy_mfzs_ready_success", ReadySucessCallBack1);
-        EventManager.GetInstance.AddEventListener("home_mfzs_ready_success", ReadySucessCallBack2);
-        EventManager.GetInstance.AddEventListener("add_energy_mfzs_ready_fail", ReadyFailCallBack1);
-        EventManager.GetInstance.AddEventListener("home_mfzs_ready_fail", ReadyFailCallBack2);
+        EventManager.GetInstance.AddEventListener("add_energy_mfzs_ready_success", TiLiReadySuccessCallBack);
+        EventManager.GetInstance.AddEventListener("home_mfzs_ready_success", CoinReadySuccessCallBack);
+        EventManager.GetInstance.AddEventListener("add_energy_mfzs_ready_fail", TiLiReadyFailCallBack);
+        EventManager.GetInstance.AddEventListener("home_mfzs_ready_fail", CoinReadyFailCallBack);
         // Started on each enable: Unity stops the coroutine when the object is disabled.
         StartCoroutine("CheckAdReady");
     }
 
     private void OnDisable()
     {
-        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_video_success", VideoSucessCallBack1);
-        EventManager.GetInstance.RemoveEventListener("home_mfzs_video_success", VideoSucessCallBack2);
-        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_video_fail", VideoFailCallBack1);
-        EventManager.GetInstance.RemoveEventListener("home_mfzs_video_fail", VideoFailCallBack2);
+        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_video_success", TiLiVideoSuccessCallBack);
+        EventManager.GetInstance.RemoveEventListener("home_mfzs_video_success", CoinVideoSuccessCallBack);
+        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_video_fail", TiLiVideoFailCallBack);
+        EventManager.GetInstance.RemoveEventListener("home_mfzs_video_fail", CoinVideoFailCallBack);
 
-        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_ready_success", ReadySucessCallBack1);
-        EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_success", ReadySucessCallBack2);
-        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_ready_fail", ReadyFailCallBack1);
-        EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_fail", ReadyFailCallBack2);
+        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_ready_success", TiLiReadySuccessCallBack);
+        EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_success", CoinReadySuccessCallBack);
+        EventManager.GetInstance.RemoveEventListener("add_energy_mfzs_ready_fail", TiLiReadyFailCallBack);
+        EventManager.GetInstance.RemoveEventListener("home_mfzs_ready_fail", CoinReadyFailCallBack);
     }
 
     /// <summary>
@@ -59,22 +59,22 @@ public class VideoPanel : MonoBehaviour
         }
     }
 
-    private void ReadyFailCallBack2(object _data)
+    private void CoinReadyFailCallBack(object _data)
     {
         coinAddBtn.SetActive(false);
     }
 
-    private void ReadyFailCallBack1(object _data)
+    private void TiLiReadyFailCallBack(object _data)
     {
         tiliAddBtn.SetActive(false);
     }
 
-    private void ReadySucessCallBack2(object _data)
+    private void CoinReadySuccessCallBack(object _data)
     {
         coinAddBtn.SetActive(true);
     }
 
-    private void ReadySucessCallBack1(object _data)
+    private void TiLiReadySuccessCallBack(object _data)
     {
         tiliAddBtn.SetActive(true);
     }
@@ -84,25 +84,25 @@ public class VideoPanel : MonoBehaviour
     /// Any video result, success or failure, restores Time.timeScale to 1, so a game paused for the
     /// ad always resumes.
     /// </summary>
-    private void VideoSucessCallBack1(object _data)
+    private void TiLiVideoSuccessCallBack(object _data)
     {
         Time.timeScale = 1;
         // A watched stamina video grants 10 stamina; a watched home video grants 50 coins.
         StorageInfo.Instance.TiLiFinc(10);
     }
 
-    private void VideoSucessCallBack2(object _data)
+    private void CoinVideoSuccessCallBack(object _data)
     {
         Time.timeScale = 1;
         StorageInfo.Instance.CoinFinc(50);
     }
 
-    private void VideoFailCallBack1(object _data)
+    private void TiLiVideoFailCallBack(object _data)
     {
         Time.timeScale = 1;
     }
 
-    private void VideoFailCallBack2(object _data)
+    private void CoinVideoFailCallBack(object _data)
     {
         Time.timeScale = 1;
     }
