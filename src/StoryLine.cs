@@ -86,7 +86,7 @@ public class StoryLine : MonoBehaviour
         {
             // Each region takes ten rows of text1: Snow 1-10, Ocean 11-20, Jungle 21-30, Desert
             // 31-40, City 41-50.
-            n = 0+10 + guan;
+            n = 10 + guan;
         }
         else if (EnumManger.intance.sectionType == SectionType.JungleMap)
         {
@@ -94,35 +94,35 @@ public class StoryLine : MonoBehaviour
             // show1 instead of this flow.
             if (guan==2||guan==10)
             {
-                n=0+20 + guan;
+                n = 20 + guan;
                 show1(n);
                 this._guan = guan;
                 return;
             }
-            n = 0+20 + guan;
+            n = 20 + guan;
         }
         else if (EnumManger.intance.sectionType == SectionType.DesertMap)
         {
             if (guan == 1)
             {
-                n = 0 + 30 + guan;
+                n = 30 + guan;
                 show1(n);
                 this._guan = guan;
                 return;
             }
-            n = 0+30 + guan;
+            n = 30 + guan;
         }
         else if (EnumManger.intance.sectionType == SectionType.CityMap)
         {
-            n =0+ 40 + guan;
+            n = 40 + guan;
         }
 
         duihua = 0;
         this._guan = guan;
         string txt = text1.ToString();
-        string[] txt1 = txt.Split('\n');
+        string[] rows = txt.Split('\n');
         // n is 1-based here, so the row is n - 1.
-        string[] single = txt1[n - 1].Split('|');
+        string[] single = rows[n - 1].Split('|');
         IllustratedHandbooktext.text = single[4];
         // Field 5 equal to 1 marks a level that has dialogue; otherwise both speech boxes are
         // hidden.
@@ -150,8 +150,8 @@ public class StoryLine : MonoBehaviour
                 else if (single[8] != "空")
                 {
 
-                    Sprite npc1 = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
-                    npc.sprite = npc1;
+                    Sprite npcSprite = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
+                    npc.sprite = npcSprite;
                     npc.gameObject.SetActive(true);
                     npc.SetNativeSize();
                     duihua = 1;
@@ -249,8 +249,8 @@ public class StoryLine : MonoBehaviour
     public void show1(int guan)
 {
     string txt = text1.ToString();
-    string[] txt1 = txt.Split('\n');
-    string[] single = txt1[guan - 1].Split('|');
+    string[] rows = txt.Split('\n');
+    string[] single = rows[guan - 1].Split('|');
     IllustratedHandbooktext.text = single[4];
     if (guan == 22)
     {
@@ -272,8 +272,8 @@ public class StoryLine : MonoBehaviour
         }
         else
         {
-            Sprite npc1 = Resources.Load("Npc/" + single[6], typeof(Sprite)) as Sprite;
-            this.npc1.sprite = npc1;
+            Sprite npcSprite = Resources.Load("Npc/" + single[6], typeof(Sprite)) as Sprite;
+            this.npc1.sprite = npcSprite;
             this.npc1.gameObject.SetActive(true);
             string[] strings = single[biaoji + 1].Split(';');
             StoryLinetext.text = strings[0];
@@ -305,8 +305,8 @@ public class StoryLine : MonoBehaviour
         else
         {
 
-            Sprite npc1 = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
-            npc.sprite = npc1;
+            Sprite npcSprite = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
+            npc.sprite = npcSprite;
             npc.gameObject.SetActive(true);
             npc.SetNativeSize();
             string[] strings = single[biaoji + 1].Split(';');
@@ -340,8 +340,8 @@ public class StoryLine : MonoBehaviour
             else
             {
 
-                Sprite npc1 = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
-                npc.sprite = npc1;
+                Sprite npcSprite = Resources.Load("Npc/" + single[8], typeof(Sprite)) as Sprite;
+                npc.sprite = npcSprite;
                 npc.gameObject.SetActive(true);
                 npc.SetNativeSize();
                 string[] strings = single[biaoji + 1].Split(';');
@@ -366,13 +366,13 @@ public class StoryLine : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike show, this indexes txt1[n] with no -1, so callers pass guan - 1 to reach the level's
+    /// Unlike show, this indexes rows[n] with no -1, so callers pass guan - 1 to reach the level's
     /// row.
     /// </summary>
     public string guaninfo(int guan)
     {
         string txt = text1.ToString();
-        string[] txt1 = txt.Split('\n');
+        string[] rows = txt.Split('\n');
         int n = 0;
         if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
@@ -398,7 +398,7 @@ public class StoryLine : MonoBehaviour
         {
             n = 40 + guan;
         }
-        string[] single = txt1[n].Split('|');
+        string[] single = rows[n].Split('|');
         return single[3];
     }
 
@@ -434,7 +434,7 @@ public class StoryLine : MonoBehaviour
             {
                 if (_guan == 2 || _guan == 10)
                 {
-                    show1(0 + 20 + _guan);
+                    show1(20 + _guan);
                     return;
                 }
             }
