@@ -54,8 +54,8 @@ public class Atlas : MonoBehaviour
         // 2 + 3*3 = 11.
         n+=(CustomsPass-1)*3;
         string txt = null;
-        string[] txt1;
-        string imagename = null, imagename1 = null;
+        string[] rows;
+        string imagename = null, backgroundName = null;
         
         if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
@@ -65,13 +65,13 @@ public class Atlas : MonoBehaviour
             if (n >= 10)
             {
                 imagename = "Snow/" + n;
-                imagename1 = "Snow/_" + n;
+                backgroundName = "Snow/_" + n;
 
             }
             else
             {
                 imagename = "Snow/0" + n;
-                imagename1 = "Snow/" + n;
+                backgroundName = "Snow/" + n;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.Ocean)
@@ -80,13 +80,13 @@ public class Atlas : MonoBehaviour
             if (n >= 10)
             {
                 imagename = "Ocean/" + n;
-                imagename1 = "Ocean/b_" + n;
+                backgroundName = "Ocean/b_" + n;
 
             }
             else
             {
                 imagename = "Ocean/0" + n;
-                imagename1 = "Ocean/b" + n;
+                backgroundName = "Ocean/b" + n;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.JungleMap)
@@ -95,13 +95,13 @@ public class Atlas : MonoBehaviour
             if (n >= 10)
             {
                 imagename = "Jungle/" + n;
-                imagename1 = "Jungle/c_" + n;
+                backgroundName = "Jungle/c_" + n;
 
             }
             else
             {
                 imagename = "Jungle/0" + n;
-                imagename1 = "Jungle/c" + n;
+                backgroundName = "Jungle/c" + n;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.DesertMap)
@@ -110,13 +110,13 @@ public class Atlas : MonoBehaviour
             if (n >= 10)
             {
                 imagename = "Desert/" + n;
-                imagename1 = "Desert/d_" + n;
+                backgroundName = "Desert/d_" + n;
 
             }
             else
             {
                 imagename = "Desert/0" + n;
-                imagename1 = "Desert/d" + n;
+                backgroundName = "Desert/d" + n;
             }
         }
         else if (EnumManger.intance.sectionType == SectionType.CityMap)
@@ -125,23 +125,23 @@ public class Atlas : MonoBehaviour
             if (n >= 10)
             {
                 imagename = "City/" + n;
-                imagename1 = "City/e_" + n;
+                backgroundName = "City/e_" + n;
 
             }
             else
             {
                 imagename = "City/0" + n;
-                imagename1 = "City/e" + n;
+                backgroundName = "City/e" + n;
             }
         }
 
 
         // Each line of the data file is one spot, with its x in field 2 and its y in field 3;
         // every line is appended again on each call.
-        txt1 = txt.Split('\n');
-        for (int i = 0; i < txt1.Length; i++)
+        rows = txt.Split('\n');
+        for (int i = 0; i < rows.Length; i++)
         {
-            single = txt1[i].Split('|');
+            single = rows[i].Split('|');
 
             ScreeningInfo.intance.atlas.Add(float.Parse(single[2]));
             ScreeningInfo.intance.atlas1.Add(float.Parse(single[3]));
@@ -155,9 +155,9 @@ public class Atlas : MonoBehaviour
 
         // Both halves get their own copy of the same background; only the spot sprites make them
         // differ.
-        Sprite sprite = Resources.Load(imagename1, typeof(Sprite)) as Sprite;
-        UIManger.instance.LeftImage.sprite = Instantiate(sprite) as Sprite;
-        UIManger.instance.RightImage.sprite = Instantiate(sprite) as Sprite;
+        Sprite sprite = Resources.Load(backgroundName, typeof(Sprite)) as Sprite;
+        UIManger.instance.LeftImage.sprite = Instantiate(sprite);
+        UIManger.instance.RightImage.sprite = Instantiate(sprite);
 
 
 
