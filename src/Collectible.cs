@@ -82,10 +82,6 @@ public class Collectible : MonoBehaviour
                 time1 = 0.5f;
                 move = false;
             }
-            if (CollectiblePos.transform.localPosition.x == -300)
-            {
-
-            }
         }
         if (move1)
         {
@@ -255,11 +251,11 @@ public class Collectible : MonoBehaviour
     {
         for (int index = 0; index < 10; index++)
         {
-            string icon1 = string.Empty;
-            TextAssetInfo.instance.tujianFinc(name, ref jieshao, ref guan, ref icon1, index);
+            string icon = string.Empty;
+            TextAssetInfo.instance.tujianFinc(name, ref jieshao, ref guan, ref icon, index);
             for (int k = 0; k < sprit.Length; k++)
             {
-                if (sprit[k].name == icon1)
+                if (sprit[k].name == icon)
                 {
                     ima[index].sprite = sprit[k] as Sprite;
                     ima[index].SetNativeSize();
@@ -289,18 +285,18 @@ public class Collectible : MonoBehaviour
                 // guan is set by the lookup above and must parse as an int, or int.Parse throws.
                 if (li[i] == texttura && int.Parse(guan)>0)
                 {
-                    Image ima5 = ima[int.Parse(guan)-1];
+                    Image frame = ima[int.Parse(guan)-1];
                     jporder[i] = int.Parse(guan);
-                   ima5.color = Color.white;
-                    ima5.transform.parent.gameObject.GetComponent<Mask>().enabled = false;
+                   frame.color = Color.white;
+                    frame.transform.parent.gameObject.GetComponent<Mask>().enabled = false;
                     xian = xian + 1;
                 }
                 else
                    if (int.Parse(guan)>0 && !li.Contains(texttura))
                 {
-                    Image ima5 = ima[int.Parse(guan)-1];
-                    ima5.transform.parent.gameObject.GetComponent<Mask>().enabled = true;
-                    ima5.color = new Color(0, 0, 0, 0.62352941f);
+                    Image frame = ima[int.Parse(guan)-1];
+                    frame.transform.parent.gameObject.GetComponent<Mask>().enabled = true;
+                    frame.color = new Color(0, 0, 0, 0.62352941f);
                 }
                
             }
@@ -366,11 +362,11 @@ public class Collectible : MonoBehaviour
         tujianInfoUI.SetActive(true);       
         for (int i = 0; i < sprit.Length; i++)
         {
-            Sprite sp1 = sprit[i] as Sprite;
-            if (sp1.name == name)
+            Sprite sprite = sprit[i] as Sprite;
+            if (sprite.name == name)
             {                                                             
-                tujianImage.sprite = sp1;   
-                tujianText.text = sp1.name;
+                tujianImage.sprite = sprite;   
+                tujianText.text = sprite.name;
                 tujianImage.SetNativeSize();
                 // Casting alpha to int turns any alpha below 1 (such as the 0.62 dim) into 0, so
                 // partly visible pictures show as locked silhouettes with no name.
