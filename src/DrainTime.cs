@@ -6,7 +6,7 @@ public class DrainTime : MonoBehaviour
     public static DrainTime instance;
     //倒计时
     /// <summary>
-    /// seve 模式的倒计时
+    /// pattern 模式的倒计时
     /// </summary>
     public Image image;
     public Image light;
@@ -122,7 +122,7 @@ public class DrainTime : MonoBehaviour
     public void PropTime()
     {
         // At 50 or more the time is capped to 60, even in reset mode, which has a 20-second full
-        // time. Reset mode otherwise refills to 20, and save mode adds 10.
+        // time. Reset mode otherwise refills to 20, and pattern mode adds 10.
         if (timez >= 50)
         {
             timez = 60;
@@ -144,7 +144,7 @@ public class DrainTime : MonoBehaviour
 
     public void TimePattern()
     {
-        // Reset mode gives 20 seconds and save mode 60; any other mode leaves both values
+        // Reset mode gives 20 seconds and pattern mode 60; any other mode leaves both values
         // unchanged.
         if (EnumManger.intance.patternType == PatternType.reset)
         {
