@@ -40,12 +40,12 @@ public class SectionUI : MonoBehaviour
                     go.GetComponent<UnityEngine.UI.Image>().SetNativeSize();
                     go.name = "Desert";
 
-                    var Image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
-                    Image.sprite = Section[i] as Sprite;
-                    Image.gameObject.SetActive(false);
-                    Image.SetNativeSize();
-                    var Text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
-                    Text.text = "第四章";
+                    var image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
+                    image.sprite = Section[i] as Sprite;
+                    image.gameObject.SetActive(false);
+                    image.SetNativeSize();
+                    var text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
+                    text.text = "第四章";
                     break;
                 }
             }
@@ -60,13 +60,13 @@ public class SectionUI : MonoBehaviour
                     go.GetComponent<UnityEngine.UI.Image>().SetNativeSize();
                     go.name = "City";
 
-                    var Image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
-                    Image.sprite = Section[i] as Sprite;
+                    var image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
+                    image.sprite = Section[i] as Sprite;
                     // Only the City card turns its inner Image on; every other theme hides it.
-                    Image.gameObject.SetActive(true);
-                    Image.SetNativeSize();
-                    var Text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
-                    Text.text = "未知冒险";
+                    image.gameObject.SetActive(true);
+                    image.SetNativeSize();
+                    var text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
+                    text.text = "未知冒险";
                     break;
                 }
             }
@@ -81,13 +81,13 @@ public class SectionUI : MonoBehaviour
                     go.GetComponent<UnityEngine.UI.Image>().SetNativeSize();
                     go.name = "Island";
 
-                    var Image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
-                    Image.sprite = Section[i] as Sprite;
-                    Image.gameObject.SetActive(false);
-                    Image.SetNativeSize();
-                    var Text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
+                    var image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
+                    image.sprite = Section[i] as Sprite;
+                    image.gameObject.SetActive(false);
+                    image.SetNativeSize();
+                    var text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
 
-                    Text.text = "第一章";
+                    text.text = "第一章";
                     break;
                 }
             }
@@ -102,12 +102,12 @@ public class SectionUI : MonoBehaviour
                     go.GetComponent<UnityEngine.UI.Image>().SetNativeSize();
                     go.name = "Ocean";
 
-                    var Image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
-                    Image.sprite = Section[i] as Sprite;
-                    Image.gameObject.SetActive(false);
-                    Image.SetNativeSize();
-                    var Text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
-                    Text.text = "第二章";
+                    var image = go.transform.Find("Image").GetComponent<UnityEngine.UI.Image>();
+                    image.sprite = Section[i] as Sprite;
+                    image.gameObject.SetActive(false);
+                    image.SetNativeSize();
+                    var text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
+                    text.text = "第二章";
 
 
 
@@ -126,8 +126,8 @@ public class SectionUI : MonoBehaviour
                     go.GetComponent<UnityEngine.UI.Image>().SetNativeSize();
                     go.name = "Jungle";
 
-                    var Text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
-                    Text.text = "第三章";
+                    var text = go.transform.Find("Section/Text").GetComponent<UnityEngine.UI.Text>();
+                    text.text = "第三章";
                     break;
                 }
             }
@@ -152,10 +152,6 @@ public class SectionUI : MonoBehaviour
         if (move)
         {
             v = ispos.transform.localPosition;
-            if (v1 == v)
-            {
-
-            }
             v1 = ispos.transform.localPosition;
         }
     }

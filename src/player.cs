@@ -69,33 +69,33 @@ public class player : MonoBehaviour
         // Stage 10 has no next row, so the walk stops there.
         if (guan == 10) { return; }
         string value = postext.ToString();
-        string[] PostionAll = value.Split('\n');
+        string[] rows = value.Split('\n');
         
         if (EnumManger.intance.sectionType == SectionType.SnowMap)
         {
 
             // Each region owns a block of 10 rows: Snow rows 0-9, Ocean 10-19, Jungle 20-29,
             // Desert 30-39, City 40-49. For example, Jungle stage 3 reads row 23.
-            single = PostionAll[guan].Split('|');
+            single = rows[guan].Split('|');
         }
         else if (EnumManger.intance.sectionType == SectionType.Ocean)
         {
-            single = PostionAll[(10) + guan].Split('|');
+            single = rows[10 + guan].Split('|');
         }
         else if (EnumManger.intance.sectionType == SectionType.JungleMap)
         {
-            single = PostionAll[(20) + guan].Split('|');
+            single = rows[20 + guan].Split('|');
         }
         else if (EnumManger.intance.sectionType == SectionType.DesertMap)
         {
-            single = PostionAll[(30) + guan].Split('|');
+            single = rows[30 + guan].Split('|');
         }
         else if (EnumManger.intance.sectionType == SectionType.CityMap)
         {
-            single = PostionAll[(40) + guan].Split('|');
+            single = rows[40 + guan].Split('|');
         }
-        string SPS = EnumManger.intance.sectionType + "CustomsPass";
-        int n = PlayerPrefs.GetInt(SPS, 0);
+        string key = EnumManger.intance.sectionType + "CustomsPass";
+        int n = PlayerPrefs.GetInt(key, 0);
         // Walks only when the stage is at or beyond the last unlocked one minus one. With 4
         // stored, stages 3 and up move.
         if (guan >= n - 1)
@@ -119,9 +119,9 @@ public class player : MonoBehaviour
         { 
             return; }
         string value = postext.ToString();
-        string[] PostionAll = value.Split('\n');
+        string[] rows = value.Split('\n');
        
-        single = PostionAll[guan].Split('|');
+        single = rows[guan].Split('|');
         transform.localPosition = new Vector3(float.Parse(single[3]), float.Parse(single[4]), float.Parse(single[5]));
         transform.rotation = Quaternion.Euler(new Vector3(float.Parse(single[0]), float.Parse(single[1]), float.Parse(single[2])));
     }
