@@ -361,7 +361,6 @@ public class SnowfieldMapUI : MonoBehaviour
                 UIManger.instance.StoryLine.GetComponent<StoryLine>().JQWaiFinc(1);
             }
             UIManger.instance.player.SetActive(false);
-            BeInCommonUse beincommonuse = UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>();
             // sectionType has to be set first, because Starxian, posguan and jlfinc all read it.
             Starxian();
             posguan(Name);
@@ -379,7 +378,6 @@ public class SnowfieldMapUI : MonoBehaviour
                 UIManger.instance.StoryLine.GetComponent<StoryLine>().JQWaiFinc(1);
             }
             UIManger.instance.player.SetActive(false);
-            BeInCommonUse beincommonuse = UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>();
             Starxian();
             posguan(Name);
             ResThemeFinc(Name);
@@ -396,7 +394,6 @@ public class SnowfieldMapUI : MonoBehaviour
                 UIManger.instance.StoryLine.GetComponent<StoryLine>().JQWaiFinc(1);
             }
             UIManger.instance.player.SetActive(false);
-            BeInCommonUse beincommonuse = UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>();
             Starxian();
             posguan(Name);
             ResThemeFinc(Name);
@@ -404,7 +401,6 @@ public class SnowfieldMapUI : MonoBehaviour
         }
         else if (Name == "City")
         {
-            EnumManger.intance.sectionType = SectionType.CityMap;
             EnumManger.intance.sectionType = SectionType.CityMap;
             int synopsissinx = StorageInfo.Instance.SynopsisWaiFinc(0);
             if (synopsissinx < 2)
@@ -414,7 +410,6 @@ public class SnowfieldMapUI : MonoBehaviour
                 UIManger.instance.StoryLine.GetComponent<StoryLine>().JQWaiFinc(1);
             }
             UIManger.instance.player.SetActive(false);
-            BeInCommonUse beincommonuse = UIManger.instance.BeInCommonUse.GetComponent<BeInCommonUse>();
             Starxian();
             posguan(Name);
             ResThemeFinc(Name);
