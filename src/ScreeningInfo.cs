@@ -170,22 +170,19 @@ public class ScreeningInfo
         num = Leftarr.Count + Rightarr.Count - (index * 2);
         UIManger.instance.TargetNumUItext.text = numindex + "/" + num;
         // When nothing is recorded yet, the hint clicks the first left object as a left-side tap.
-        // The Vector3 built here is not used.
         if (ImageName.Count <= 0)
         {
             Vector2 pos1 = new Vector2(-100, 100);
             Rcognition.instance.mouseClick(Leftarr[0].transform.localPosition, Leftarr[0].name, pos1,Leftarr[0].transform.localPosition);
 
-            Vector3 pos = new Vector3(Correctlist1[0].transform.position.x + 470, Correctlist1[0].transform.position.y, Correctlist1[0].transform.position.z);
             Debug.Log(Leftarr[0].transform.position + "Correctlist1[j].transform.position");
 
             return;
         }
       
-        List<string> result = new List<string>();
         // Candidates for the hint are all names minus those already recorded, which includes the
         // matched pairs added in PosLeftRight.
-        result = Correctlist.Except(ImageName).ToList();
+        List<string> result = Correctlist.Except(ImageName).ToList();
         if (result.Count <= 0)
         {
             Debug.Log("照完了nmohb9ipdboi8bi");
@@ -206,14 +203,12 @@ public class ScreeningInfo
                     {
                         Vector2 pos3 = new Vector2(-100, 100);
                         Rcognition.instance.mouseClick(pos1, Correctlist1[j].name, pos3, pos1);
-                        Vector3 pos = new Vector3(Correctlist1[j].transform.position.x + 470, Correctlist1[j].transform.position.y, Correctlist1[j].transform.position.z);
                         Debug.Log(Correctlist1[j].transform.position + "Correctlist1[j].transform.position");
                     }
                     else
                     {
                         Vector2 pos2 = new Vector2(100, 100);
                         Rcognition.instance.mouseClick(pos1, Correctlist1[j].name, pos2, pos1);
-                        Vector3 pos = new Vector3(Correctlist1[j].transform.position.x - 470, Correctlist1[j].transform.position.y, Correctlist1[j].transform.position.z);
                         Debug.Log(Correctlist1[j].transform.position + "Correctlist1[j].transform.position");
                     }
                     return;
