@@ -16,21 +16,21 @@ public class CollectiblePosItme : MonoBehaviour
         {
             return;
         }
-        Collectible s = CollectibleUI.GetComponent<Collectible>();   
-        if (s.move)
+        Collectible collectible = CollectibleUI.GetComponent<Collectible>();
+        if (collectible.move)
         {
             return;
         }
-        s.move1 = true;
-        s.time = 0.5f;
+        collectible.move1 = true;
+        collectible.time = 0.5f;
         string image = transform.Find("ThemeImage").GetComponent<Image>().sprite.name;
-        Transform tr = transform.parent.gameObject.transform;
+        Transform tr = transform.parent;
         // The container is moved left and shrunk to fit beside the grid; returnOneFinc puts it
         // back.
         tr.localPosition = new Vector3(-300, 12, tr.localPosition.z);
         tr.localScale = new Vector3(0.85f, 0.88f, 1);
         tr.SetParent(CollectibleUI.GetComponent<Collectible>().pos.transform, false);
-        s.Collectiblefinc(image);
+        collectible.Collectiblefinc(image);
 
     }
 }

@@ -429,7 +429,7 @@ public class StoryLine : MonoBehaviour
         {
             timer = 0;
             // The box is shrunk to zero so printText grows it back towards v for the next line.
-            StoryLinetext.transform.parent.parent.gameObject.transform.localScale = new Vector3(0, 0, 0);
+            StoryLinetext.transform.parent.parent.localScale = new Vector3(0, 0, 0);
             if (EnumManger.intance.sectionType == SectionType.JungleMap)
             {
                 if (_guan == 2 || _guan == 10)
@@ -450,7 +450,7 @@ public class StoryLine : MonoBehaviour
         {
             if (isprint)
             {
-                Jqtext.transform.parent.parent.gameObject.transform.localScale = Vector3.MoveTowards(Jqtext.transform.parent.parent.gameObject.transform.localScale, v, speed * Time.deltaTime);
+                Jqtext.transform.parent.parent.localScale = Vector3.MoveTowards(Jqtext.transform.parent.parent.localScale, v, speed * Time.deltaTime);
                 // The shown length grows with time; once it passes the text length Substring
                 // throws and the catch shows the whole line and ends the typing.
                 Jqtext.text = words.Substring(0, (int)(perCharSpeed * timer));
